@@ -19,6 +19,9 @@ public static class Program {
 		PlayerPrefs.SetInt("scoud", int.Parse(Option("--char", "0")));
 
 		GameObject gameObject = new GameObject();
+		gameObject.AddComponent<AudioSource>();
+		gameObject.AddComponent<SosPlayer>();
+		gameObject.AddComponent<AdService>();
 		EndScreen endScreen = gameObject.AddComponent<EndScreen>();
 		gameObject.SendMessage("SetStatics", new[] { int.Parse(Option("--score", "0")), int.Parse(Option("--items", "0")) });
 		if(options.ContainsKey("--early"))

@@ -98,4 +98,11 @@ public class EndScreenTests {
 		Assert.Contains(screen, l => l.StartsWith("Label \"" + score + "\" ") && l.Contains(" " + font + " "));
 		Assert.Contains(screen, l => l.StartsWith("Label \"" + play + "\" "));
 	}
+
+	[Fact]
+	public void SoundsMarkTheSlideAndOneAdFollowsTheCountUp() {
+		string[] messages = Run("--score 1000 --items 12 --frames 300")
+			.Where(l => l.StartsWith("AudioSource ") || l.StartsWith("Ad ") || l.Contains("has no receiver")).ToArray();
+		Assert.Equal(new[] { "AudioSource plays sounds/sos2", "AudioSource plays sounds/sos4", "Ad shown" }, messages);
+	}
 }

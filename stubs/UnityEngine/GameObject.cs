@@ -1,7 +1,8 @@
-// Stand-in for the Unity engine (not Unity's code): objects, components and SendMessage, enough
-// for the game's scripts to run in a plain .NET program.
+// Stand-in for the Unity engine (not Unity's code): objects, components, SendMessage and a sound
+// source that prints, enough for the game's scripts to run in a plain .NET program.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -48,11 +49,22 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value = null) {
 			gameObject.SendMessage(methodName, value);
 		}
+
+		public T GetComponent<T>() where T : Component {
+			return gameObject.components.OfType<T>().FirstOrDefault();
+		}
 	}
 
 	public class Transform : Component {
 	}
 
 	public class MonoBehaviour : Component {
+	}
+
+	// Stands in for the sound device: a clip played is printed on the console.
+	public class AudioSource : Component {
+		public void PlayOneShot(AudioClip clip) {
+			Console.WriteLine("AudioSource plays " + clip.name);
+		}
 	}
 }

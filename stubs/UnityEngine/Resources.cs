@@ -15,8 +15,12 @@ namespace UnityEngine {
 	public class Font : Object {
 	}
 
+	public class AudioClip : Object {
+	}
+
 	public static class Resources {
-		// A .png becomes a Texture2D sized from its header, a .ttf a Font; a missing file gives null.
+		// A .png becomes a Texture2D sized from its header, a .ttf a Font, a .wav an AudioClip;
+		// a missing file gives null.
 		public static Object Load(string path) {
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			if(File.Exists(file + ".png")) {
@@ -26,6 +30,8 @@ namespace UnityEngine {
 			}
 			if(File.Exists(file + ".ttf"))
 				return new Font { name = path };
+			if(File.Exists(file + ".wav"))
+				return new AudioClip { name = path };
 			return null;
 		}
 	}
