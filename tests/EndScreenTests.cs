@@ -21,14 +21,16 @@ public class EndScreenTests {
 		return console.ToString().Split(Environment.NewLine);
 	}
 
+	private static int Drawn(string[] screen, string texture) {
+		return Array.FindIndex(screen, l => l.StartsWith("DrawTexture \"" + texture + "\" "));
+	}
+
 	private static int Top(string[] screen, string texture) {
-		string line = screen.First(l => l.StartsWith("DrawTexture \"" + texture + "\" "));
-		return int.Parse(line.Split(' ')[2].Split(',')[1]);
+		return int.Parse(screen[Drawn(screen, texture)].Split(' ')[2].Split(',')[1]);
 	}
 
 	private static string TextOn(string[] screen, string texture) {
-		int line = Array.FindIndex(screen, l => l.StartsWith("DrawTexture \"" + texture + "\" "));
-		return screen[line + 1].Split('"')[1];
+		return screen[Drawn(screen, texture) + 1].Split('"')[1];
 	}
 
 	[Fact]
@@ -51,8 +53,9 @@ public class EndScreenTests {
 
 	[Fact]
 	public void PanelAndButtonsSlideInAndSlowDown() {
-		int[] panel = new[] { 0, 1, 2, 16, 17 }.Select(f => Top(Run("--frames " + f), "textures/end/cap")).ToArray();
-		int[] buttons = new[] { 0, 1, 2, 16, 17 }.Select(f => Top(Run("--frames " + f), "textures/end/play")).ToArray();
+		string[][] screens = new[] { 0, 1, 2, 16, 17 }.Select(f => Run("--frames " + f)).ToArray();
+		int[] panel = screens.Select(screen => Top(screen, "textures/end/cap")).ToArray();
+		int[] buttons = screens.Select(screen => Top(screen, "textures/end/play")).ToArray();
 		Assert.True(panel[0] + 100 < 0 && buttons[0] > 600);
 		Assert.True(panel[1] - panel[0] > panel[2] - panel[1] && panel[2] > panel[1]);
 		Assert.True(buttons[0] - buttons[1] > buttons[1] - buttons[2] && buttons[2] < buttons[1]);
