@@ -55,10 +55,10 @@ public class EndScreen : MonoBehaviour {
 	private int shy;
 
 	// others
-	private object fnt80;
-	private object fnt40;
-	private object fnt24;
-	private object fnt18;
+	private int fnt80;
+	private int fnt40;
+	private int fnt24;
+	private int fnt18;
 	private string[] txts;
 
 	//---------------------------------------------------
@@ -170,9 +170,7 @@ public class EndScreen : MonoBehaviour {
 			int scrX = Screen.width * zemin.width / 800;
 			int scrY = scrX * zemin.height / zemin.width;
 			
-			// Font sizes are stored as object, so each (int) cast unboxes the int set in SetFonts;
-			// this throws if SetFonts has not run.
-			GUI.skin.label.fontSize = (int)fnt40;
+			GUI.skin.label.fontSize = fnt40;
 			int capX = Screen.width * cap.width / 800;
 			int capY = capX * cap.height / cap.width;
 			
@@ -198,7 +196,7 @@ public class EndScreen : MonoBehaviour {
 				GUI.EndGroup();
 				
 				//--- show numbers -------
-				GUI.skin.label.fontSize = (int)fnt40;
+				GUI.skin.label.fontSize = fnt40;
 				capX = Screen.width * sarea.width / 800;
 				capY = capX * sarea.height / sarea.width;
 				GUI.BeginGroup(new Rect(scrX / 2 - capX / 10, cheight + scrY / 16, capX, capY));
@@ -220,7 +218,7 @@ public class EndScreen : MonoBehaviour {
 				GUI.EndGroup();
 	
 				//--- show messages ---
-				GUI.skin.label.fontSize = (int)fnt24;
+				GUI.skin.label.fontSize = fnt24;
 				capX = Screen.width * banner.width / 800;
 				capY = capX * banner.height / banner.width;
 				// The message rows are placed from the bottom of the panel, so their y-values
@@ -234,7 +232,7 @@ public class EndScreen : MonoBehaviour {
 					GUI.skin.label.normal.textColor = Color.white;
 					GUI.Label(new Rect(capX / 3 + 2, 0, capX - capX / 3, capY), txts[1]);
 				GUI.EndGroup();
-				GUI.skin.label.fontSize = (int)fnt18;
+				GUI.skin.label.fontSize = fnt18;
 				capX = Screen.width * face.width / 800;
 				capY = capX * face.height / face.width;
 				GUI.BeginGroup(new Rect(scrX / 2 - capX / 10, scrY + wmsg - scrY / 40 - scrY / 16 - capY * 2 - scrY / 10, capX, capY));
@@ -271,7 +269,7 @@ public class EndScreen : MonoBehaviour {
 					play = (Texture2D)Resources.Load("textures/end/playf");
 					Application.LoadLevel("GameScreen");
 				}
-				GUI.skin.label.fontSize = (int)fnt40;
+				GUI.skin.label.fontSize = fnt40;
 				GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 				GUI.skin.label.normal.textColor = new Color32(6, 77, 111, 255);
 				GUI.Label(new Rect(capX / 3, 2, capX / 3 * 2, capY), txts[4]);
@@ -281,7 +279,7 @@ public class EndScreen : MonoBehaviour {
 			capX = Screen.width * home.width / 800;
 			capY = capX * home.height / home.width;
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
-			GUI.skin.label.fontSize = (int)fnt24;
+			GUI.skin.label.fontSize = fnt24;
 			GUI.BeginGroup(new Rect(Screen.width / 2 - scrX / 2, Screen.height / 32 + Screen.height / 48 + scrY, capX, capY));
 				GUI.DrawTexture(new Rect(0, 0, capX, capY), home);
 				GUI.skin.label.normal.textColor = new Color32(6, 77, 111, 255);
