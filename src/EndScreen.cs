@@ -75,8 +75,7 @@ public class EndScreen : MonoBehaviour {
 		cap = (Texture2D)Resources.Load("textures/end/cap");
 		// PlayerPrefs key "scoud" picks the character texture by suffix; a missing key gives 0 and
 		// loads "char0".
-		int mchar = PlayerPrefs.GetInt("scoud");
-		mychar = (Texture2D)Resources.Load(("textures/end/char") + mchar);
+		mychar = (Texture2D)Resources.Load("textures/end/char" + PlayerPrefs.GetInt("scoud"));
 		face = (Texture2D)Resources.Load("textures/end/face");
 		
 		//--- set fonts ---
