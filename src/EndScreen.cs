@@ -118,7 +118,8 @@ public class EndScreen : MonoBehaviour {
 		//--- shows to score and coins ---
 		if(sayid == 1) {
 			// Collected items grow by pcollect/sayl per frame and snap to the total once within
-			// one step of it. With pcollect below sayl the step is 0 and the value snaps at once.
+			// one step of it. With pcollect below sayl the step is 0, so they stay at 0 until the
+			// score count ends.
 			if(cntcl < (pcollect - pcollect / sayl))
 				cntcl += pcollect / sayl;
 			else
